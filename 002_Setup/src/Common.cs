@@ -1,0 +1,34 @@
+using System.Diagnostics;
+
+namespace Setup
+{
+    public class Common
+    {
+        public Common()
+        {
+        }
+
+
+ 
+
+        /// <summary>
+        /// Runs a program without a window and returns its standard output followed by its standard
+        /// error, only after the program has closed its output.
+        /// </summary>
+        public static string ExecuteCmd(string CommandFileName, string Arguments)
+        {
+            Process p = new Process();
+            p.StartInfo.UseShellExecute = false;
+            p.StartInfo.RedirectStandardOutput = true;
+            p.StartInfo.RedirectStandardError = true;
+            p.StartInfo.FileName = CommandFileName;
+            p.StartInfo.Arguments = Arguments;
+            p.StartInfo.CreateNoWindow = true;
+            p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
+            p.Start();
+
+            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+            return output;
+        }
+    }
+}

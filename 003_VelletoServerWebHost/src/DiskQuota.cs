@@ -1,0 +1,333 @@
+using DiskQuotaTypeLibrary;
+using System;
+using System.Runtime.CompilerServices;
+namespace Velleto.Server.WebHost
+{
+	public class DiskQuota
+	{
+		/// <summary>
+		/// One megabyte in bytes, 1024 * 1024. Quota values given to the COM control are in bytes.
+		/// </summary>
+		private const int BytesPerMegabyte = 1048576;
+		private bool userState;
+		private object userName;
+		private object logicDisk;
+		private double limitQuota;
+		private double warnQuota;
+		private double usedQuota;
+		private object quotaControl;
+		private object controlPath;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void AddDiskQuota(string Disk, string Username, int quotaLimit)
+		{
+			DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser=default(DiskQuotaTypeLibrary.DIDiskQuotaUser);
+
+			try
+			{
+				int i = 1048576 /* 0x100000 */;
+				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
+
+				obj.Initialize(
+					Disk,
+					true);
+				// dqResolveNone asks the control not to resolve account names while users are
+				// looked up or added.
+				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
+				// AddUser creates the quota entry. Its behaviour for a name that already has an
+				// entry depends on the COM library.
+				DiskQuotaUser=(DiskQuotaTypeLibrary.DIDiskQuotaUser)obj.AddUser(Username);
+				// The multiply runs in double, so large megabyte limits do not overflow int.
+				// Example: 5000 gives 5242880000 bytes.
+				DiskQuotaUser.QuotaLimit=(double)quotaLimit * i;
+				// Threshold is the limit divided by 1.2, cut to whole megabytes before scaling.
+				// Example: quotaLimit 100 gives 83.33, truncated to 83, so 87031808 bytes, about
+				// 83% of the limit.
+				DiskQuotaUser.QuotaThreshold=(double)((int)quotaLimit / 1.2) * i;
+				DiskQuotaUser=null;
+			}
+			catch (Exception err)
+			{
+				// Throwing the caught exception again resets its stack trace to this line.
+				throw err;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void RemoveDiskQuota(string Disk, string Username)
+		{
+			DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser=default(DiskQuotaTypeLibrary.DIDiskQuotaUser);
+
+			try
+			{
+				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
+
+				obj.Initialize(
+					Disk,
+					true);
+				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
+				DiskQuotaUser=(DiskQuotaTypeLibrary.DIDiskQuotaUser)obj.FindUser(Username);
+				// FindUser's result is null-checked here, so an unknown user is passed over and
+				// not treated as an error.
+				if (DiskQuotaUser != null)
+				{
+					obj.DeleteUser(DiskQuotaUser);
+				}
+				DiskQuotaUser=null;
+			}
+			catch (Exception err)
+			{
+				throw err;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static DiskQuotaTypeLibrary.DIDiskQuotaUser GetDiskQuotaUser(string Disk, string Username)
+		{
+			DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser=default(DiskQuotaTypeLibrary.DIDiskQuotaUser);
+
+			try
+			{
+				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
+
+				obj.Initialize(
+					Disk,
+					true);
+				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
+				DiskQuotaUser=(DiskQuotaTypeLibrary.DIDiskQuotaUser)obj.FindUser(Username);
+			}
+			catch (Exception err)
+			{
+				throw err;
+			}
+			// The result can be whatever FindUser returns for an unknown user. Callers such as
+			// GetDiskQuotaLimit read from it without a check.
+			return DiskQuotaUser;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static double GetDiskQuotaLimit(string Disk, string Username)
+		{
+			double result=default(double);
+
+			try
+			{
+				// Each call builds and initializes a new quota control for the disk, so nothing is
+				// shared between calls.
+				DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser = (DiskQuotaTypeLibrary.DIDiskQuotaUser)GetQuotaUser(Disk, Username);
+
+				result = ReadQuotaLimit(DiskQuotaUser);
+				DiskQuotaUser = null;
+			}
+			catch (Exception err)
+			{
+				throw err;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static double GetDiskQuotaUsed(string Disk, string Username)
+		{
+			double result = default(double);
+
+			try
+			{
+				DiskQuotaTypeLibrary.DIDiskQuotaUser Temp = (DiskQuotaTypeLibrary.DIDiskQuotaUser)GetQuotaUser(Disk, Username);
+
+				result = ReadQuotaUsed(Temp);
+				Temp = null;
+			}
+			catch (Exception err)
+			{
+				throw err;
+			}
+			return result;
+		}
+
+		public string getUsername()
+		{
+			return (string)this.userName;
+		}
+
+		public bool getUserState()
+		{
+			return this.userState;
+		}
+
+		public string getLogicDisk()
+		{
+			return (string)this.logicDisk;
+		}
+
+		public double getLimitQuota()
+		{
+			return this.limitQuota;
+		}
+
+		public double getWarnQuota()
+		{
+			return this.warnQuota;
+		}
+
+		public double getUsedQuota()
+		{
+			return this.usedQuota;
+		}
+
+		/// <summary>
+		/// The control is created and initialized on first access and then reused. It opens
+		/// controlPath, which must hold a string path before that first access.
+		/// </summary>
+		public DiskQuotaControlClass DiskQuotaControl
+		{
+			get
+			{
+				if (this.quotaControl == null)
+				{
+					this.quotaControl = new DiskQuotaControlClass();
+					InitializeControl(
+						this.quotaControl,
+						this.controlPath,
+						true);
+				}
+
+				return (DiskQuotaControlClass)this.quotaControl;
+			}
+		}
+
+		public void Add(string userName, int quotaLimit)
+		{
+			DIDiskQuotaUser DiskQuotaUser=default(DIDiskQuotaUser);
+
+			// The name resolution mode is set on the shared control, so it also holds for later
+			// FindUser calls made through this instance.
+			SetUserNameResolution(
+				this.DiskQuotaControl,
+				DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone);
+			DiskQuotaUser=(DIDiskQuotaUser)CreateUser(
+				this.DiskQuotaControl,
+				userName);
+			SetQuotaLimit(
+				DiskQuotaUser,
+				(double)quotaLimit * BytesPerMegabyte);
+			SetQuotaThreshold(
+				DiskQuotaUser,
+				(double)(int)(quotaLimit / 1.2) * BytesPerMegabyte);
+			DiskQuotaUser=null;
+		}
+
+		public void Remove(string userName)
+		{
+			// FindQuotaUser's result is passed on without a null check, unlike RemoveDiskQuota.
+			DeleteUser2(
+				this.DiskQuotaControl,
+				this.FindQuotaUser(userName));
+		}
+
+		private DIDiskQuotaUser FindQuotaUser(string userName)
+		{
+			return (DIDiskQuotaUser)FindUser2(
+				this.DiskQuotaControl,
+				userName);
+		}
+
+		private string GetLimitText(string userName)
+		{
+			return (string)ReadQuotaLimitText(this.FindQuotaUser(userName));
+		}
+
+		private string GetUsedText(string userName)
+		{
+			return (string)ReadQuotaUsedText(
+				this.FindQuotaUser(userName));
+		}
+
+		private void SetQuota(string userName, int quotaLimit)
+		{
+			DIDiskQuotaUser DiskQuotaUser=default(DIDiskQuotaUser);
+
+			DiskQuotaUser=this.FindQuotaUser(userName);
+			SetQuotaLimit(
+				DiskQuotaUser,
+				(double)quotaLimit * BytesPerMegabyte);
+			// Here the threshold is not truncated to whole megabytes, so for the same limit it can
+			// differ from Add and AddDiskQuota. Example: 100 gives 83.33 * 1048576, about 87381333
+			// bytes, against 87031808.
+			SetQuotaThreshold(
+				DiskQuotaUser,
+				quotaLimit / 1.2 * 1.048576e+06 /* 1048576 */);
+		}
+
+		internal static void InitializeControl(object obj, object value, bool value2)
+		{
+			((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj). Initialize(
+				(string)value,
+				value2);
+		}
+
+		internal static void SetUserNameResolution(object obj, DiskQuotaTypeLibrary.UserNameResolutionConstants value)
+		{
+			((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).UserNameResolution=value;
+		}
+
+		internal static object CreateUser(object obj, object value)
+		{
+			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).AddUser(
+				(string)value);
+		}
+
+		internal static void SetQuotaLimit(object obj, double value)
+		{
+			((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaLimit=value;
+		}
+
+		internal static void SetQuotaThreshold(object obj, double value)
+		{
+			((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaThreshold=value;
+		}
+
+		internal static object FindUser2(object obj, object value)
+		{
+			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).FindUser((string)value);
+		}
+
+		internal static void DeleteUser2(object obj, object value)
+		{
+			((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).DeleteUser(
+				(DiskQuotaTypeLibrary.DIDiskQuotaUser)value);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object GetQuotaUser(object obj, object value)
+		{
+			return DiskQuota.GetDiskQuotaUser(
+				(string)obj,
+				(string)value);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static double ReadQuotaLimit(object obj)
+		{
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaLimit;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static double ReadQuotaUsed(object obj)
+		{
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaUsed;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object ReadQuotaLimitText(object obj)
+		{
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaLimitText;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal static object ReadQuotaUsedText(object obj)
+		{
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaUsedText;
+		}
+	}
+}
