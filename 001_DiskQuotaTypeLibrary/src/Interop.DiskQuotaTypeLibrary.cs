@@ -158,6 +158,14 @@ namespace DiskQuotaTypeLibrary {
     [System.Runtime.InteropServices.GuidAttribute("7988B575-EC89-11CF-9C00-00AA00A14F56")]
     public interface DIDiskQuotaControl : System.Collections.IEnumerable {
         
+        [System.Runtime.InteropServices.DispIdAttribute(1610743823)]
+        UserNameResolutionConstants UserNameResolution {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+        
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1610743824)]
         void Initialize([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string path, [System.Runtime.InteropServices.InAttribute()] bool bReadWrite);
@@ -228,13 +236,48 @@ namespace DiskQuotaTypeLibrary {
     /// what add and remove store and compare.
     /// </summary>
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(16)))]
     public delegate void DIDiskQuotaControlEvents_OnUserNameChangedEventHandler([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] DIDiskQuotaUser pUser);
     
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("7988B57A-EC89-11CF-9C00-00AA00A14F56")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4160)))]
     public interface DIDiskQuotaUser{
+        [System.Runtime.InteropServices.DispIdAttribute(1610743816)]
+        double QuotaThreshold {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(1610743817)]
+        double QuotaLimit {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(1610743818)]
+        string QuotaLimitText {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(1610743819)]
+        double QuotaUsed {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(1610743820)]
+        string QuotaUsedText {
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+        
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(1610743821)]
         void Invalidate();
@@ -251,6 +294,15 @@ namespace DiskQuotaTypeLibrary {
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(2)))]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(((System.Int16)(0)))]
     public class DiskQuotaControlClass : DIDiskQuotaControl, DiskQuotaControl, DIDiskQuotaControlEvents_Event, IDiskQuotaControlEvents, DIDiskQuotaUser, System.Collections.IEnumerable {
+        public virtual extern UserNameResolutionConstants UserNameResolution {
+            [System.Runtime.InteropServices.DispIdAttribute(1610743823)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.InteropServices.DispIdAttribute(1610743823)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+        
         [System.Runtime.InteropServices.DispIdAttribute(1610743824)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Initialize([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string path, [System.Runtime.InteropServices.InAttribute()] bool bReadWrite);
@@ -298,6 +350,71 @@ namespace DiskQuotaTypeLibrary {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         public virtual extern void Invalidate();
+        
+        public virtual extern double QuotaThreshold {
+            [System.Runtime.InteropServices.DispIdAttribute(1610743816)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.InteropServices.DispIdAttribute(1610743816)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+        
+        public virtual extern double QuotaLimit {
+            [System.Runtime.InteropServices.DispIdAttribute(1610743817)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+            [System.Runtime.InteropServices.DispIdAttribute(1610743817)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            set;
+        }
+        
+        public virtual extern string QuotaLimitText {
+            [System.Runtime.InteropServices.DispIdAttribute(1610743818)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+        
+        public virtual extern double QuotaUsed {
+            [System.Runtime.InteropServices.DispIdAttribute(1610743819)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            get;
+        }
+        
+        public virtual extern string QuotaUsedText {
+            [System.Runtime.InteropServices.DispIdAttribute(1610743820)]
+            [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+            get;
+        }
+        
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void add_OnUserNameChanged(DIDiskQuotaControlEvents_OnUserNameChangedEventHandler handler);
+        
+        [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern void remove_OnUserNameChanged(DIDiskQuotaControlEvents_OnUserNameChangedEventHandler handler);
+    }
+    
+    /// <summary>
+    /// Coclass interface: new DiskQuotaControl() creates a DiskQuotaControlClass.
+    /// </summary>
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    [System.Runtime.InteropServices.GuidAttribute("7988B575-EC89-11CF-9C00-00AA00A14F56")]
+    [System.Runtime.InteropServices.CoClassAttribute(typeof(DiskQuotaControlClass))]
+    public interface DiskQuotaControl : DIDiskQuotaControl, DIDiskQuotaControlEvents_Event {
+    }
+    
+    /// <summary>
+    /// Event interface of DIDiskQuotaControlEvents. ComEventInterface makes the runtime create
+    /// DIDiskQuotaControlEvents_EventProvider to carry out add and remove.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterfaceAttribute(typeof(DIDiskQuotaControlEvents), typeof(DIDiskQuotaControlEvents_EventProvider))]
+    public interface DIDiskQuotaControlEvents_Event {
+        
+        void add_OnUserNameChanged(DIDiskQuotaControlEvents_OnUserNameChangedEventHandler handler);
+        
+        void remove_OnUserNameChanged(DIDiskQuotaControlEvents_OnUserNameChangedEventHandler handler);
     }
     
     [System.Runtime.InteropServices.ComImportAttribute()]

@@ -116,6 +116,9 @@ namespace Setup
             if (key != null)
             {
                 btnUninstall.Enabled = true;
+                // Closed at once: Mono keeps an open key in a cache that does not see the
+                // service program delete it.
+                key.Close();
             }
         }
 

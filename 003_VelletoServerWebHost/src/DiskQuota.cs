@@ -18,6 +18,25 @@ namespace Velleto.Server.WebHost
 		private object quotaControl;
 		private object controlPath;
 
+		/// <summary>
+		/// Describes the user's quota entry on the disk, read through this instance's own control;
+		/// userState is false when the user has no entry.
+		/// </summary>
+		public DiskQuota(string logicDisk, string userName)
+		{
+			this.logicDisk = logicDisk;
+			this.controlPath = logicDisk;
+			this.userName = userName;
+			DIDiskQuotaUser DiskQuotaUser = this.FindQuotaUser(userName);
+			this.userState = DiskQuotaUser != null;
+			if (this.userState)
+			{
+				this.limitQuota = ReadQuotaLimit(DiskQuotaUser);
+				this.warnQuota = DiskQuotaUser.QuotaThreshold;
+				this.usedQuota = ReadQuotaUsed(DiskQuotaUser);
+			}
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void AddDiskQuota(string Disk, string Username, int quotaLimit)
 		{
@@ -43,7 +62,7 @@ namespace Velleto.Server.WebHost
 				// Threshold is the limit divided by 1.2, cut to whole megabytes before scaling.
 				// Example: quotaLimit 100 gives 83.33, truncated to 83, so 87031808 bytes, about
 				// 83% of the limit.
-				DiskQuotaUser.QuotaThreshold=(double)((int)quotaLimit / 1.2) * i;
+				DiskQuotaUser.QuotaThreshold=(double)(int)(quotaLimit / 1.2) * i;
 				DiskQuotaUser=null;
 			}
 			catch (Exception err)
