@@ -57,6 +57,15 @@ public class DiskQuotaTests : IDisposable
 	}
 
 	[Fact]
+	public void RemovingAnEventHandlerThatWasNeverAddedDoesNothing()
+	{
+		// Mono does not hand a COM object's events to their provider, so the provider is made here.
+		DiskQuotaTypeLibrary.DIDiskQuotaControlEvents_Event events = (DiskQuotaTypeLibrary.DIDiskQuotaControlEvents_Event)Activator.CreateInstance(
+			typeof(DiskQuotaTypeLibrary.DiskQuotaControlClass).Assembly.GetType("DiskQuotaTypeLibrary.DIDiskQuotaControlEvents_EventProvider"), new object[] { null });
+		events.remove_OnUserNameChanged(delegate { });
+	}
+
+	[Fact]
 	public void AddDiskQuotaOnAMissingDirectoryFails()
 	{
 		// The control fails with 0x80070003, path not found, which the runtime turns into

@@ -105,6 +105,12 @@ public class SetupTests : IDisposable
 		string printed = Common.ExecuteCmd("VelletoHostServer.exe", "/getmachinecode").Trim();
 		Assert.NotEmpty(printed);
 		Assert.Equal(printed, Find<TextBox>(Shown(new Form2()), "tbMachineCode").Text);
+
+		// A program that fills its error pipe before it closes its output is still read to the end.
+		System.Threading.Tasks.Task<string> run = System.Threading.Tasks.Task.Run(() => Common.ExecuteCmd("sh", "-c \"yes e 2>/dev/null | head -c 200000 >&2; echo done\""));
+		Assert.True(run.Wait(10000));
+		Assert.StartsWith("done\ne\n", run.Result);
+		Assert.Equal(200005, run.Result.Length);
 	}
 
 	[Fact]

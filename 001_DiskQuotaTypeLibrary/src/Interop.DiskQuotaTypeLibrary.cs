@@ -92,6 +92,10 @@ namespace DiskQuotaTypeLibrary {
         public void remove_OnUserNameChanged(DIDiskQuotaControlEvents_OnUserNameChangedEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
+                // Null before the first add and after the last remove: nothing to detach.
+                if ((m_aEventSinkHelpers == null)) {
+                    return;
+                }
                 int intCounter = m_aEventSinkHelpers.Count;
                 // Only the first sink whose delegate equals the handler is detached, so a handler
                 // added twice needs two removes. With no match, everything stays as it was.

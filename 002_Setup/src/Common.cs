@@ -27,7 +27,11 @@ namespace Setup
             p.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
             p.Start();
 
-            string output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+            // Standard error is read alongside, so a program that fills its error pipe first
+            // cannot block before it closes its output.
+            System.Threading.Tasks.Task<string> error = p.StandardError.ReadToEndAsync();
+            string output = p.StandardOutput.ReadToEnd() + error.Result;
+            p.Close();
             return output;
         }
     }

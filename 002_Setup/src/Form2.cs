@@ -221,8 +221,8 @@ namespace Setup
             string errMsg = null;
 			try
 			{
-                // Disabled during the check so a second click cannot start another; the validation
-                // and failure paths enable it again.
+                // Disabled during the check so a second click cannot start another; the validation,
+                // failure and error paths enable it again.
                 btnNext.Enabled = false;
 
                 string strSN = tbSN.Text.Trim();
@@ -272,6 +272,7 @@ namespace Setup
 			{
 				errMsg = string.Format("安装时出错，出错原因：{0} \r\n\r\n {1}", exp.Message, exp.StackTrace);
 				MessageBox.Show(errMsg, "出错啦", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				btnNext.Enabled = true;
 			}
 		}
 
