@@ -44,7 +44,6 @@ namespace Velleto.Server.WebHost
 
 			try
 			{
-				int i = 1048576 /* 0x100000 */;
 				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
 
 				obj.Initialize(
@@ -55,14 +54,14 @@ namespace Velleto.Server.WebHost
 				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
 				// AddUser creates the quota entry. Its behaviour for a name that already has an
 				// entry depends on the COM library.
-				DiskQuotaUser=(DiskQuotaTypeLibrary.DIDiskQuotaUser)obj.AddUser(Username);
+				DiskQuotaUser=obj.AddUser(Username);
 				// The multiply runs in double, so large megabyte limits do not overflow int.
 				// Example: 5000 gives 5242880000 bytes.
-				DiskQuotaUser.QuotaLimit=(double)quotaLimit * i;
+				DiskQuotaUser.QuotaLimit=(double)quotaLimit * BytesPerMegabyte;
 				// Threshold is the limit divided by 1.2, cut to whole megabytes before scaling.
 				// Example: quotaLimit 100 gives 83.33, truncated to 83, so 87031808 bytes, about
 				// 83% of the limit.
-				DiskQuotaUser.QuotaThreshold=(double)(int)(quotaLimit / 1.2) * i;
+				DiskQuotaUser.QuotaThreshold=(double)(int)(quotaLimit / 1.2) * BytesPerMegabyte;
 				DiskQuotaUser=null;
 			}
 			catch (Exception err)
@@ -85,7 +84,7 @@ namespace Velleto.Server.WebHost
 					Disk,
 					true);
 				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
-				DiskQuotaUser=(DiskQuotaTypeLibrary.DIDiskQuotaUser)obj.FindUser(Username);
+				DiskQuotaUser=obj.FindUser(Username);
 				// FindUser's result is null-checked here, so an unknown user is passed over and
 				// not treated as an error.
 				if (DiskQuotaUser != null)
@@ -113,7 +112,7 @@ namespace Velleto.Server.WebHost
 					Disk,
 					true);
 				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
-				DiskQuotaUser=(DiskQuotaTypeLibrary.DIDiskQuotaUser)obj.FindUser(Username);
+				DiskQuotaUser=obj.FindUser(Username);
 			}
 			catch (Exception err)
 			{
@@ -152,10 +151,10 @@ namespace Velleto.Server.WebHost
 
 			try
 			{
-				DiskQuotaTypeLibrary.DIDiskQuotaUser Temp = (DiskQuotaTypeLibrary.DIDiskQuotaUser)GetQuotaUser(Disk, Username);
+				DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser = (DiskQuotaTypeLibrary.DIDiskQuotaUser)GetQuotaUser(Disk, Username);
 
-				result = ReadQuotaUsed(Temp);
-				Temp = null;
+				result = ReadQuotaUsed(DiskQuotaUser);
+				DiskQuotaUser = null;
 			}
 			catch (Exception err)
 			{
@@ -275,7 +274,7 @@ namespace Velleto.Server.WebHost
 			// bytes, against 87031808.
 			SetQuotaThreshold(
 				DiskQuotaUser,
-				quotaLimit / 1.2 * 1.048576e+06 /* 1048576 */);
+				quotaLimit / 1.2 * BytesPerMegabyte);
 		}
 
 		internal static void InitializeControl(object obj, object value, bool value2)
