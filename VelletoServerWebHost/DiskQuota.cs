@@ -44,17 +44,17 @@ namespace Velleto.Server.WebHost
 
 			try
 			{
-				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
+				DiskQuotaTypeLibrary.DiskQuotaControlClass control = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
 
-				obj.Initialize(
+				control.Initialize(
 					Disk,
 					true);
 				// dqResolveNone asks the control not to resolve account names while users are
 				// looked up or added.
-				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
+				control.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
 				// AddUser creates the quota entry. Its behaviour for a name that already has an
 				// entry depends on the COM library.
-				DiskQuotaUser=obj.AddUser(Username);
+				DiskQuotaUser=control.AddUser(Username);
 				// The multiply runs in double, so large megabyte limits do not overflow int.
 				// Example: 5000 gives 5242880000 bytes.
 				DiskQuotaUser.QuotaLimit=(double)quotaLimit * BytesPerMegabyte;
@@ -78,18 +78,18 @@ namespace Velleto.Server.WebHost
 
 			try
 			{
-				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
+				DiskQuotaTypeLibrary.DiskQuotaControlClass control = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
 
-				obj.Initialize(
+				control.Initialize(
 					Disk,
 					true);
-				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
-				DiskQuotaUser=obj.FindUser(Username);
+				control.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
+				DiskQuotaUser=control.FindUser(Username);
 				// FindUser's result is null-checked here, so an unknown user is passed over and
 				// not treated as an error.
 				if (DiskQuotaUser != null)
 				{
-					obj.DeleteUser(DiskQuotaUser);
+					control.DeleteUser(DiskQuotaUser);
 				}
 				DiskQuotaUser=null;
 			}
@@ -106,13 +106,13 @@ namespace Velleto.Server.WebHost
 
 			try
 			{
-				DiskQuotaTypeLibrary.DiskQuotaControlClass obj = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
+				DiskQuotaTypeLibrary.DiskQuotaControlClass control = new DiskQuotaTypeLibrary.DiskQuotaControlClass();
 
-				obj.Initialize(
+				control.Initialize(
 					Disk,
 					true);
-				obj.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
-				DiskQuotaUser=obj.FindUser(Username);
+				control.UserNameResolution=DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone;
+				DiskQuotaUser=control.FindUser(Username);
 			}
 			catch (Exception err)
 			{
@@ -238,14 +238,14 @@ namespace Velleto.Server.WebHost
 		public void Remove(string userName)
 		{
 			// FindQuotaUser's result is passed on without a null check, unlike RemoveDiskQuota.
-			DeleteUser2(
+			DeleteUser(
 				this.DiskQuotaControl,
 				this.FindQuotaUser(userName));
 		}
 
 		private DIDiskQuotaUser FindQuotaUser(string userName)
 		{
-			return (DIDiskQuotaUser)FindUser2(
+			return (DIDiskQuotaUser)FindUser(
 				this.DiskQuotaControl,
 				userName);
 		}
@@ -277,75 +277,75 @@ namespace Velleto.Server.WebHost
 				quotaLimit / 1.2 * BytesPerMegabyte);
 		}
 
-		internal static void InitializeControl(object obj, object value, bool value2)
+		internal static void InitializeControl(object control, object path, bool readWrite)
 		{
-			((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj). Initialize(
-				(string)value,
-				value2);
+			((DiskQuotaTypeLibrary.DiskQuotaControlClass)control). Initialize(
+				(string)path,
+				readWrite);
 		}
 
-		internal static void SetUserNameResolution(object obj, DiskQuotaTypeLibrary.UserNameResolutionConstants value)
+		internal static void SetUserNameResolution(object control, DiskQuotaTypeLibrary.UserNameResolutionConstants resolution)
 		{
-			((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).UserNameResolution=value;
+			((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).UserNameResolution=resolution;
 		}
 
-		internal static object CreateUser(object obj, object value)
+		internal static object CreateUser(object control, object userName)
 		{
-			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).AddUser(
-				(string)value);
+			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).AddUser(
+				(string)userName);
 		}
 
-		internal static void SetQuotaLimit(object obj, double value)
+		internal static void SetQuotaLimit(object user, double limit)
 		{
-			((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaLimit=value;
+			((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaLimit=limit;
 		}
 
-		internal static void SetQuotaThreshold(object obj, double value)
+		internal static void SetQuotaThreshold(object user, double threshold)
 		{
-			((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaThreshold=value;
+			((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaThreshold=threshold;
 		}
 
-		internal static object FindUser2(object obj, object value)
+		internal static object FindUser(object control, object userName)
 		{
-			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).FindUser((string)value);
+			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).FindUser((string)userName);
 		}
 
-		internal static void DeleteUser2(object obj, object value)
+		internal static void DeleteUser(object control, object user)
 		{
-			((DiskQuotaTypeLibrary.DiskQuotaControlClass)obj).DeleteUser(
-				(DiskQuotaTypeLibrary.DIDiskQuotaUser)value);
+			((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).DeleteUser(
+				(DiskQuotaTypeLibrary.DIDiskQuotaUser)user);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetQuotaUser(object obj, object value)
+		internal static object GetQuotaUser(object disk, object userName)
 		{
 			return DiskQuota.GetDiskQuotaUser(
-				(string)obj,
-				(string)value);
+				(string)disk,
+				(string)userName);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static double ReadQuotaLimit(object obj)
+		internal static double ReadQuotaLimit(object user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaLimit;
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaLimit;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static double ReadQuotaUsed(object obj)
+		internal static double ReadQuotaUsed(object user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaUsed;
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaUsed;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ReadQuotaLimitText(object obj)
+		internal static object ReadQuotaLimitText(object user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaLimitText;
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaLimitText;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ReadQuotaUsedText(object obj)
+		internal static object ReadQuotaUsedText(object user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)obj).QuotaUsedText;
+			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaUsedText;
 		}
 	}
 }
