@@ -10,13 +10,13 @@ namespace Velleto.Server.WebHost
 		/// </summary>
 		private const int BytesPerMegabyte = 1048576;
 		private bool userState;
-		private object userName;
-		private object logicDisk;
+		private string userName;
+		private string logicDisk;
 		private double limitQuota;
 		private double warnQuota;
 		private double usedQuota;
-		private object quotaControl;
-		private object controlPath;
+		private DiskQuotaControlClass quotaControl;
+		private string controlPath;
 
 		/// <summary>
 		/// Describes the user's quota entry on the disk, read through this instance's own control;
@@ -132,7 +132,7 @@ namespace Velleto.Server.WebHost
 			{
 				// Each call builds and initializes a new quota control for the disk, so nothing is
 				// shared between calls.
-				DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser = (DiskQuotaTypeLibrary.DIDiskQuotaUser)GetQuotaUser(Disk, Username);
+				DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser = GetQuotaUser(Disk, Username);
 
 				result = ReadQuotaLimit(DiskQuotaUser);
 				DiskQuotaUser = null;
@@ -151,7 +151,7 @@ namespace Velleto.Server.WebHost
 
 			try
 			{
-				DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser = (DiskQuotaTypeLibrary.DIDiskQuotaUser)GetQuotaUser(Disk, Username);
+				DiskQuotaTypeLibrary.DIDiskQuotaUser DiskQuotaUser = GetQuotaUser(Disk, Username);
 
 				result = ReadQuotaUsed(DiskQuotaUser);
 				DiskQuotaUser = null;
@@ -165,7 +165,7 @@ namespace Velleto.Server.WebHost
 
 		public string getUsername()
 		{
-			return (string)this.userName;
+			return this.userName;
 		}
 
 		public bool getUserState()
@@ -175,7 +175,7 @@ namespace Velleto.Server.WebHost
 
 		public string getLogicDisk()
 		{
-			return (string)this.logicDisk;
+			return this.logicDisk;
 		}
 
 		public double getLimitQuota()
@@ -210,7 +210,7 @@ namespace Velleto.Server.WebHost
 						true);
 				}
 
-				return (DiskQuotaControlClass)this.quotaControl;
+				return this.quotaControl;
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace Velleto.Server.WebHost
 			SetUserNameResolution(
 				this.DiskQuotaControl,
 				DiskQuotaTypeLibrary.UserNameResolutionConstants.dqResolveNone);
-			DiskQuotaUser=(DIDiskQuotaUser)CreateUser(
+			DiskQuotaUser=CreateUser(
 				this.DiskQuotaControl,
 				userName);
 			SetQuotaLimit(
@@ -245,19 +245,19 @@ namespace Velleto.Server.WebHost
 
 		private DIDiskQuotaUser FindQuotaUser(string userName)
 		{
-			return (DIDiskQuotaUser)FindUser(
+			return FindUser(
 				this.DiskQuotaControl,
 				userName);
 		}
 
 		private string GetLimitText(string userName)
 		{
-			return (string)ReadQuotaLimitText(this.FindQuotaUser(userName));
+			return ReadQuotaLimitText(this.FindQuotaUser(userName));
 		}
 
 		private string GetUsedText(string userName)
 		{
-			return (string)ReadQuotaUsedText(
+			return ReadQuotaUsedText(
 				this.FindQuotaUser(userName));
 		}
 
@@ -277,75 +277,75 @@ namespace Velleto.Server.WebHost
 				quotaLimit / 1.2 * BytesPerMegabyte);
 		}
 
-		internal static void InitializeControl(object control, object path, bool readWrite)
+		internal static void InitializeControl(DiskQuotaControlClass control, string path, bool readWrite)
 		{
-			((DiskQuotaTypeLibrary.DiskQuotaControlClass)control). Initialize(
-				(string)path,
+			control.Initialize(
+				path,
 				readWrite);
 		}
 
-		internal static void SetUserNameResolution(object control, DiskQuotaTypeLibrary.UserNameResolutionConstants resolution)
+		internal static void SetUserNameResolution(DiskQuotaControlClass control, DiskQuotaTypeLibrary.UserNameResolutionConstants resolution)
 		{
-			((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).UserNameResolution=resolution;
+			control.UserNameResolution=resolution;
 		}
 
-		internal static object CreateUser(object control, object userName)
+		internal static DIDiskQuotaUser CreateUser(DiskQuotaControlClass control, string userName)
 		{
-			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).AddUser(
-				(string)userName);
+			return control.AddUser(
+				userName);
 		}
 
-		internal static void SetQuotaLimit(object user, double limit)
+		internal static void SetQuotaLimit(DIDiskQuotaUser user, double limit)
 		{
-			((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaLimit=limit;
+			user.QuotaLimit=limit;
 		}
 
-		internal static void SetQuotaThreshold(object user, double threshold)
+		internal static void SetQuotaThreshold(DIDiskQuotaUser user, double threshold)
 		{
-			((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaThreshold=threshold;
+			user.QuotaThreshold=threshold;
 		}
 
-		internal static object FindUser(object control, object userName)
+		internal static DIDiskQuotaUser FindUser(DiskQuotaControlClass control, string userName)
 		{
-			return ((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).FindUser((string)userName);
+			return control.FindUser(userName);
 		}
 
-		internal static void DeleteUser(object control, object user)
+		internal static void DeleteUser(DiskQuotaControlClass control, DIDiskQuotaUser user)
 		{
-			((DiskQuotaTypeLibrary.DiskQuotaControlClass)control).DeleteUser(
-				(DiskQuotaTypeLibrary.DIDiskQuotaUser)user);
+			control.DeleteUser(
+				user);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object GetQuotaUser(object disk, object userName)
+		internal static DIDiskQuotaUser GetQuotaUser(string disk, string userName)
 		{
 			return DiskQuota.GetDiskQuotaUser(
-				(string)disk,
-				(string)userName);
+				disk,
+				userName);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static double ReadQuotaLimit(object user)
+		internal static double ReadQuotaLimit(DIDiskQuotaUser user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaLimit;
+			return user.QuotaLimit;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static double ReadQuotaUsed(object user)
+		internal static double ReadQuotaUsed(DIDiskQuotaUser user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaUsed;
+			return user.QuotaUsed;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ReadQuotaLimitText(object user)
+		internal static string ReadQuotaLimitText(DIDiskQuotaUser user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaLimitText;
+			return user.QuotaLimitText;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static object ReadQuotaUsedText(object user)
+		internal static string ReadQuotaUsedText(DIDiskQuotaUser user)
 		{
-			return ((DiskQuotaTypeLibrary.DIDiskQuotaUser)user).QuotaUsedText;
+			return user.QuotaUsedText;
 		}
 	}
 }
