@@ -62,7 +62,7 @@ namespace DiskQuotaTypeLibrary {
             tmpBytes[15] = ((byte)86);
             System.Guid tmpGuid = new System.Guid(tmpBytes);
             m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out tmp);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.UCOMIConnectionPoint)(tmp));
+            m_ConnectionPoint = tmp;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
@@ -158,7 +158,7 @@ namespace DiskQuotaTypeLibrary {
     /// bind by vtable slot or by DispId.
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual)]
     [System.Runtime.InteropServices.GuidAttribute("7988B575-EC89-11CF-9C00-00AA00A14F56")]
     public interface DIDiskQuotaControl : System.Collections.IEnumerable {
         
@@ -218,12 +218,12 @@ namespace DiskQuotaTypeLibrary {
     }
     
     /// <summary>
-    /// InterfaceType 2 makes this a dispatch-only interface, so the event source calls by DispId
-    /// and the 1 below must not change.
+    /// InterfaceIsIDispatch makes this a dispatch-only interface, so the event source calls by
+    /// DispId and the 1 below must not change.
     /// </summary>
     [System.Runtime.InteropServices.ComImportAttribute()]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4224)))]
-    [System.Runtime.InteropServices.InterfaceTypeAttribute(((System.Int16)(2)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible)]
+    [System.Runtime.InteropServices.InterfaceTypeAttribute(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
     [System.Runtime.InteropServices.GuidAttribute("7988B581-EC89-11CF-9C00-00AA00A14F56")]
     public interface DIDiskQuotaControlEvents {
         
@@ -244,7 +244,7 @@ namespace DiskQuotaTypeLibrary {
     
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("7988B57A-EC89-11CF-9C00-00AA00A14F56")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual)]
     public interface DIDiskQuotaUser{
         [System.Runtime.InteropServices.DispIdAttribute(1610743816)]
         double QuotaThreshold {
@@ -295,8 +295,8 @@ namespace DiskQuotaTypeLibrary {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("7988B571-EC89-11CF-9C00-00AA00A14F56")]
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("DiskQuotaTypeLibrary.DIDiskQuotaControlEvents\0\0")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(2)))]
-    [System.Runtime.InteropServices.ClassInterfaceAttribute(((System.Int16)(0)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
+    [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class DiskQuotaControlClass : DIDiskQuotaControl, DiskQuotaControl, DIDiskQuotaControlEvents_Event, IDiskQuotaControlEvents, DIDiskQuotaUser, System.Collections.IEnumerable {
         public virtual extern UserNameResolutionConstants UserNameResolution {
             [System.Runtime.InteropServices.DispIdAttribute(1610743823)]
@@ -423,7 +423,7 @@ namespace DiskQuotaTypeLibrary {
     
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("7988B579-EC89-11CF-9C00-00AA00A14F56")]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((System.Int16)(4160)))]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable | System.Runtime.InteropServices.TypeLibTypeFlags.FDual)]
     public interface IDiskQuotaControlEvents {
         
         [System.Runtime.InteropServices.DispIdAttribute(1610743808)]
