@@ -1,9 +1,9 @@
 /*
  * STAND-IN, not the real thing: a small replacement of the Windows disk-quota COM server, for
- * running DiskQuota (003) under Mono on Linux. Built as libole32.so, because Mono looks up
+ * running DiskQuota under Mono on Linux. Built as libole32.so, because Mono looks up
  * ole32.dll under that name for CoCreateInstance, the one entry exported here.
  *
- * It serves the quota control (CLSID 7988B571-...) with the members that the interop (001)
+ * It serves the quota control (CLSID 7988B571-...) with the members that the interop
  * declares and DiskQuota calls; its vtables follow the interop's order: 3 IUnknown and 4 IDispatch
  * slots, then the interface's members in declaration order, get before set. A volume is an
  * existing directory; its entries live as long as the process and are shared by every control

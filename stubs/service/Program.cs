@@ -1,4 +1,4 @@
-// STAND-IN, not the real service program: Setup (002) runs VelletoHostServer.exe from its working
+// STAND-IN, not the real service program: Setup runs VelletoHostServer.exe from its working
 // folder, and this answers the four commands it gives. /checksn is the licence check, and this
 // stand-in refuses every serial.
 using System;
